@@ -43,7 +43,7 @@ public class EventDoor : Event
 				StartCoroutine ("DoorLoop");
 			}
 		}
-		if (caterHere) {
+		else if (caterHere) {
 			doorFX.SetActive (true);
 			AudioSource.PlayClipAtPoint (activateSound, transform.position);
 			if (caterHere) {
@@ -82,7 +82,7 @@ public class EventDoor : Event
 		if (agentAtDoor) {
 			DoorBell ();
 		}
-		if (caterHere) {
+		else if (caterHere) {
 			DoorBell ();
 		}
 
