@@ -131,7 +131,7 @@ public static class Flat
 	static float Angle (GameObject hand)
 	{
 		Quaternion q = hand.transform.rotation;
-		return (float)Math.Round (2 * Math.Atan2 (q.z, q.w) * Mathf.Rad2Deg, 1);
+		return (float)(Math.Round (2 * Math.Atan2 (q.z, q.w) * Mathf.Rad2Deg, 1) + 0.0); // + 0.0: no "-0"
 	}
 
 	static GameObject Make (string name, float x, float y)

@@ -66,10 +66,17 @@ public class TextController : MonoBehaviour {
 		yield return new WaitForSeconds (Mathf.Clamp (parms[1].Length/8, 1, 5));
 		ClearAllText ();
 		bubblePlayer.renderer.enabled = false;
+		StartCoroutine ("StartThought", parms[2]);
+	}
+
+	IEnumerator StartThought (string thought)
+	{
+		thoughtString = thought;
+		canTalk = false;
 		bubbleThought.renderer.enabled = true;
 		StartCoroutine ("TypeThoughtText", 0);
 
-		yield return new WaitForSeconds (Mathf.Clamp (parms[2].Length/8, 1, 5));
+		yield return new WaitForSeconds (Mathf.Clamp (thought.Length/8, 1, 5));
 		ClearAllText ();
 		bubbleThought.renderer.enabled = false;
 
@@ -126,7 +133,9 @@ public class TextController : MonoBehaviour {
 	}
 
 	public void StartPlayerThought (string s) {
-
+		if (canTalk) {
+			StartCoroutine ("StartThought", s);
+		}
 	}
 
 	public void ClearAllText()
