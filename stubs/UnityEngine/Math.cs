@@ -83,7 +83,8 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static readonly System.Random random = new System.Random ();
+		static System.Random random = new System.Random ();
+		public static int seed { set { random = new System.Random (value); } } // the host's part: a repeatable evening
 		public static int Range (int min, int max) { return min < max ? random.Next (min, max) : min; }
 		public static float Range (float min, float max) { return min + (float)random.NextDouble () * (max - min); }
 	}
