@@ -251,6 +251,7 @@ public class JobTests
 		Play (AtLobby, Answer, ToDoor, Open, "wait 2");
 		string seen = Play ("use " + Guest (0), "use " + Guest (0), "use Sink", "wait 12");
 		Assert.Single (Regex.Matches (seen, "OtherText: "));
+		Assert.Single (Regex.Matches (seen, "PlayerText: "));
 		Assert.DoesNotContain ("PlayerThought: Sink", seen);
 	}
 
