@@ -34,7 +34,6 @@ public class JobTests
 
 	static GameController Game { get { return GameController.Instance; } }
 	static string Guest (int i) { return Game.agents[i].name + "(Clone)"; }
-	static GameObject Find (string name) { return GameObject.Find (name); }
 
 	// the evening's guests are in: four of them, at the door 5 s after the intercom is answered at 62 s
 	const string AtLobby = "wait 62", Answer = "use PhoneTrigger", ToDoor = "wait 6", Open = "use DoorTrigger";
@@ -96,10 +95,10 @@ public class JobTests
 	public void GuestsAnswerWithOneOfTheirOtherLinesAndMusialWalks ()
 	{
 		Play (AtLobby, Answer, ToDoor, Open, "wait 20");
-		Assert.Equal (new Vector3 (9.4f, 9.1f, 0).ToString (), Find ("AgentMusial(Clone)").transform.position.ToString ());
+		Assert.Equal (new Vector3 (9.4f, 9.1f, 0).ToString (), GameObject.Find ("AgentMusial(Clone)").transform.position.ToString ());
 		string guest = Guest (Game.agents[0].name == "AgentMusial" ? 1 : 0);
 		string seen = Play ("use " + guest, "wait 12");
-		var lines = (string[])typeof (Agent).GetField ("agentText", BindingFlags.NonPublic | BindingFlags.Instance).GetValue (Find (guest).GetComponent<Agent> ());
+		var lines = (string[])typeof (Agent).GetField ("agentText", BindingFlags.NonPublic | BindingFlags.Instance).GetValue (GameObject.Find (guest).GetComponent<Agent> ());
 		Assert.Contains (Regex.Match (seen, "OtherText: (.*)").Groups[1].Value, lines.Skip (1).Select (l => l.Replace ("\n", " ")));
 		Assert.Equal (new[] { "walking = True", "walking = False" }, Regex.Matches (seen, @"AgentMusial\(Clone\) animates (.*)").Select (m => m.Groups[1].Value));
 	}
@@ -132,13 +131,13 @@ public class JobTests
 		Assert.True (levels.Length > 1 && levels.Zip (levels.Skip (1), (a, b) => a < b).All (x => x));
 		seen = Play ("use Dirt1");
 		Assert.Contains ("sound Dirt1Clean", seen);
-		Assert.True (Find ("Dirt1").GetComponent<EventDirt> ().dirtLevel <= 0.3f);
+		Assert.True (GameObject.Find ("Dirt1").GetComponent<EventDirt> ().dirtLevel <= 0.3f);
 	}
 
 	[Fact]
 	public void StopDirtStopsDirtAndCleaning ()
 	{
-		Find ("GameController").GetComponent<GameController> ().stopDirt = true;
+		GameObject.Find ("GameController").GetComponent<GameController> ().stopDirt = true;
 		string seen = Play ("wait 60", "use Dirt1", "use Sink");
 		Assert.Equal (3, Regex.Matches (seen, @"Dirt\d color RGBA\(1.000, 1.000, 1.000, 0.000\)").Count);
 		Assert.DoesNotContain ("Dirt1Clean", seen);
@@ -170,7 +169,7 @@ public class JobTests
 		Assert.Equal (new[] { "Cartoons", "Sports", "Science" }, Regex.Matches (seen, @"(\w+)\(Clone\) plays \1Sound").Select (m => m.Groups[1].Value));
 		Assert.Equal (new[] { "Cartoons", "Sports" }, Regex.Matches (seen, @"(\w+)\(Clone\) stops \1Sound").Select (m => m.Groups[1].Value));
 		Assert.Equal (2, Times (seen, @"\(Clone\) destroyed").Length);
-		Find ("TV").GetComponent<EventTv> ().StartCoroutine ("SoundPlay");
+		GameObject.Find ("TV").GetComponent<EventTv> ().StartCoroutine ("SoundPlay");
 		Assert.Equal (new[] { "0.26", "1.26", "2.26" }, Times (Play ("wait 2.5"), "sound TVOn"));
 	}
 
@@ -178,14 +177,14 @@ public class JobTests
 	public void TheAxesMoveJackiAndHerViewsFollow ()
 	{
 		string seen = Play ("move 0 1 1");
-		Transform jacki = Find ("Player").transform;
+		Transform jacki = GameObject.Find ("Player").transform;
 		Assert.InRange (jacki.position.y, 10, 11);
 		Assert.InRange (2 * Math.Atan2 (jacki.rotation.z, jacki.rotation.w) * Mathf.Rad2Deg, 89, 91);
 		Assert.Equal (new[] { "PlayerDoor", "PlayerTv", "PlayerFridge", "PlayerOutside", "Player" }, Regex.Matches (seen, @"(\w+) animates walking = True").Select (m => m.Groups[1].Value));
-		Assert.Equal (1 * 3.25f + 5.7f, Find ("PlayerDoor").transform.position.x, 3);
-		Assert.Equal (-1, Find ("PlayerTv").transform.localScale.x);
+		Assert.Equal (1 * 3.25f + 5.7f, GameObject.Find ("PlayerDoor").transform.position.x, 3);
+		Assert.Equal (-1, GameObject.Find ("PlayerTv").transform.localScale.x);
 		seen = Play ("move 1 0 2", "wait 2");
-		Assert.Equal (-1, Find ("PlayerOutside").transform.localScale.x);
+		Assert.Equal (-1, GameObject.Find ("PlayerOutside").transform.localScale.x);
 		Assert.Contains ("PlayerFridge hidden", seen);
 		Assert.Contains ("Player animates walking = False", seen);
 	}
