@@ -30,15 +30,16 @@ public class EventTv : Event
                 tvscreens.GetComponent<AudioSource>().Stop();
                 Destroy(tvscreens.gameObject);
             }
-            tvscreens = (GameObject)Instantiate(channelPics[channelIterator], new Vector3(11.97283f, 9.103065f, 0.06f), Quaternion.identity);
-            currentChannel = channels[channelIterator];
-            channelIterator++;
             if (channelIterator > 2)
             {
                 channelIterator = 0;
                 isOn = false;
                 AudioSource.PlayClipAtPoint(deactivateSound, this.transform.position);
+                return;
             }
+            tvscreens = (GameObject)Instantiate(channelPics[channelIterator], new Vector3(11.97283f, 9.103065f, 0.06f), Quaternion.identity);
+            currentChannel = channels[channelIterator];
+            channelIterator++;
 
         }
 

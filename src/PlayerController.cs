@@ -11,6 +11,7 @@ public class PlayerController : MonoBehaviour {
 	Animator ani;
 
 	bool actionButtonPresed = false;
+	float actionButtonTime; // the last physics step's time at the press: the press waits for the next step's triggers
 	
 	Vector3 lookPos;
 
@@ -195,7 +196,8 @@ public class PlayerController : MonoBehaviour {
 		
 		if (Input.GetButtonDown ("Fire1") && !actionButtonPresed) {
 			actionButtonPresed = true;
-		} else {
+			actionButtonTime = Time.fixedTime;
+		} else if (Time.fixedTime > actionButtonTime) {
 			actionButtonPresed = false;
 		}
 		

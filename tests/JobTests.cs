@@ -170,7 +170,10 @@ public class JobTests
 		Assert.Equal (new[] { "Cartoons", "Sports" }, Regex.Matches (seen, @"(\w+)\(Clone\) stops \1Sound").Select (m => m.Groups[1].Value));
 		Assert.Equal (2, Times (seen, @"\(Clone\) destroyed").Length);
 		GameObject.Find ("TV").GetComponent<EventTv> ().StartCoroutine ("SoundPlay");
-		Assert.Equal (new[] { "0.26", "1.26", "2.26" }, Times (Play ("wait 2.5"), "sound TVOn"));
+		// the use after Science turns it off: the picture goes and the on sound stops
+		seen = Play ("wait 2.5", "use TV", "wait 2.5");
+		Assert.Equal (new[] { "0.26", "1.26", "2.26" }, Times (seen, "sound TVOn"));
+		Assert.Equal (new[] { 3, 3 }, new[] { Times (seen, @"\(Clone\) created").Length, Times (seen, @"\(Clone\) destroyed").Length });
 	}
 
 	[Fact]

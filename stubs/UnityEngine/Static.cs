@@ -7,6 +7,7 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get; internal set; }
+		public static float fixedTime { get; internal set; }
 	}
 
 	public static class Input
