@@ -173,7 +173,8 @@ public class JobTests
 		// the use after Science turns it off: the picture goes and the on sound stops
 		seen = Play ("wait 2.5", "use TV", "wait 2.5");
 		Assert.Equal (new[] { "0.26", "1.26", "2.26" }, Times (seen, "sound TVOn"));
-		Assert.Equal (new[] { 3, 3 }, new[] { Times (seen, @"\(Clone\) created").Length, Times (seen, @"\(Clone\) destroyed").Length });
+		Assert.Equal (3, Times (seen, @"\(Clone\) created").Length);
+		Assert.Equal (3, Times (seen, @"\(Clone\) destroyed").Length);
 	}
 
 	[Fact]
