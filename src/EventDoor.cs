@@ -92,7 +92,7 @@ public class EventDoor : Event
 	{
 		caterAtDoor = false;
 		AudioSource.PlayClipAtPoint (deactivateSound, transform.position);
-		GameObject cate = (GameObject) Instantiate (caterFood, new Vector3 (8.869266f, 8.673457f, 0f), Quaternion.identity);
+		Instantiate (caterFood, new Vector3 (8.869266f, 8.673457f, 0f), Quaternion.identity);
 		
 	}
 }

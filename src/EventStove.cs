@@ -27,14 +27,14 @@ public class EventStove : Event
 
             if (foodStatus == 2 && !onlyOneFood)
             {
-                GameObject tempGameObject = (GameObject)Instantiate(goodTurk, new Vector3(8.627076f, 8.671641f, 0), Quaternion.identity);
+                Instantiate(goodTurk, new Vector3(8.627076f, 8.671641f, 0), Quaternion.identity);
                 onlyOneFood = true;
             }
             else 
             {
                 if (!onlyOneFood)
                 {
-                    GameObject tempGameObject = (GameObject)Instantiate(badTurk, new Vector3(8.627076f, 8.671641f, 0), Quaternion.identity);
+                    Instantiate(badTurk, new Vector3(8.627076f, 8.671641f, 0), Quaternion.identity);
                     onlyOneFood = true;
                 }            
             }
