@@ -37,10 +37,7 @@ public class EventPhone : Event
 			onlyCaterOnce++;
 			AudioSource.PlayClipAtPoint (activateSound, transform.position);
 
-			string one = "Good evening, this is\nyour catering service.";
-			string two = "One HUGE sandwich!";
-			string three = "Better get here\nin time.";
-			TextController.Instance.SetText(one, two, three, transform.position);
+			TextController.Instance.SetText("Good evening, this is\nyour catering service.", "One HUGE sandwich!", "Better get here\nin time.", transform.position);
 			StartCoroutine ("CateringComing");
 		}
 	}
