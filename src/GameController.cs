@@ -91,7 +91,7 @@ public class GameController : MonoBehaviour {
 
 	public void MakeNextAgent ()
 	{
-		Instantiate(agents[agentNum], new Vector3 (0.0f, 0.0f, 0.0f), Quaternion.identity);
+		Instantiate(agents[agentNum], Vector3.zero, Quaternion.identity);
 
 		agentNum++;
 		
