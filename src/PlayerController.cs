@@ -76,7 +76,7 @@ public class PlayerController : MonoBehaviour {
 		rigidbody2D.AddForce (Vector3.right * Input.GetAxis ("Horizontal") * playerTopDownSpeed * Time.deltaTime);
 
 
-		Vector3 lookTarget = new Vector3 (rigidbody2D.velocity.x, rigidbody2D.velocity.y, 0) + this.transform.position - this.transform.position;
+		Vector3 lookTarget = new Vector3 (rigidbody2D.velocity.x, rigidbody2D.velocity.y, 0);
 		lookPos = Vector3.Lerp (lookPos, lookTarget, Time.deltaTime * 100);
 
 		float angle = Mathf.Atan2 (lookPos.y, lookPos.x) * Mathf.Rad2Deg;
